@@ -185,7 +185,7 @@ namespace Сircus
 				_item = ml_items [UnityEngine.Random.Range (0, ml_items.Count)];
 				// A drawn ball is swapped for the ball whose turn it is (1 blue, 2 green, 3 red);
 				// any other m_NextBall keeps the randomly drawn ball.
-				if (_item.m_typeItem == C_Enums.ItemJungler.Ball) {
+				if (_item.m_typeItem == C_Enums.me_itemJungler.Ball) {
 					if (m_NextBall == 1) {
 						_item = mc_blueBall;
 					} else if (m_NextBall == 2) {

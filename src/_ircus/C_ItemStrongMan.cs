@@ -28,7 +28,11 @@ namespace Сircus
 
         public void f_Init()
         {
-
+            gameObject.SetActive(true);
+            if (m_liftObj != null)
+            {
+                m_liftObj.gameObject.SetActive(false);
+            }
         }
 
         public void f_PlayGood()

@@ -1,4 +1,4 @@
-using Languages;
+using static Languages;
 using System.Collections.Generic;
 using UnityEngine;
 
