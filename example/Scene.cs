@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FenveFen;
+using FenveFen.AdsInterop;
 using UnityEngine;
 using UnityEngine.UI;
 using Сircus;
@@ -14,6 +15,7 @@ public static class Scene
     public static void Build()
     {
         Engine.Reset();
+        AdsInterop.Reset();
         AdEventsListener.Instance = null;
         AdEventsListener.OnAdEvent = (network, kind, ready) =>
             Engine.Log($"ad event: {network} {kind} {ready}; any ready: {AdEventsListener.Instance.GetSrcReady(kind)}");

@@ -27,5 +27,8 @@ namespace FenveFen.AdsInterop
         public static void ReportNative(string network, bool available) => OnNativeEvent?.Invoke(network, available);
 
         public static void ReportRewarded(string network, bool available) => OnRewardedEvent?.Invoke(network, available);
+
+        /// <summary>A new run of the game: no one is subscribed yet.</summary>
+        public static void Reset() => OnBannerEvent = OnInterstitialEvent = OnNativeEvent = OnRewardedEvent = null;
     }
 }
