@@ -33,7 +33,6 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
     }
 
@@ -43,7 +42,6 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 offset;
         public Vector2 size = new Vector2(1, 1);
     }
 
@@ -55,7 +53,7 @@ namespace UnityEngine
             hitInfo = default;
             foreach (var box in Engine.Live<BoxCollider>())
             {
-                var middle = box.transform.position + box.center;
+                var middle = box.transform.position;
                 float? distance = Meet(ray.origin, ray.direction, middle - box.size / 2, middle + box.size / 2);
                 if (distance <= maxDistance && (hitInfo.collider == null || distance < hitInfo.distance))
                     hitInfo = new RaycastHit { collider = box, distance = distance.Value };
@@ -90,7 +88,7 @@ namespace UnityEngine
             var hit = default(RaycastHit2D);
             foreach (var box in Engine.Live<BoxCollider2D>().Where(b => (layerMask & 1 << b.gameObject.layer) != 0))
             {
-                var middle = box.transform.position + box.offset;
+                var middle = box.transform.position;
                 var half = new Vector3(box.size.x / 2, box.size.y / 2, 1);
                 float? along = Physics.Meet(new Vector3(origin.x, origin.y, 0), direction, middle - half, middle + half);
                 if (along <= distance && (hit.collider == null || along < hit.distance))
