@@ -53,7 +53,7 @@ public static class Scene
         var quit = Make("Quit dialog", null);
         quit.SetActive(false);
 
-        var game = Make("Game UI", null);
+        var game = Make("Game UI", null, 1, -1);
         var locing = Button("Back", game, 0, 0, C_Enums.me_ButtonType.Back).AddComponent<LocingElementOnScrean>();
         Engine.SetField(locing, "mainCamera", camera);
         Engine.SetField(locing, "locX", true);

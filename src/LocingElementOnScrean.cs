@@ -63,12 +63,11 @@ public class LocingElementOnScrean : MonoBehaviour
             switch (positionX)
             {
                 case positionOnScrean.left:
-                    // Assigning a Vector2 sets z to 0. X goes to localPosition while y comes from
-                    // the world position.
-                    transform.localPosition = new Vector2(left, transform.position.y);
+                    // Assigning a Vector2 sets z to 0.
+                    transform.position = new Vector2(left, transform.position.y);
                     break;
                 case positionOnScrean.right:
-                    transform.localPosition = new Vector2(right, transform.position.y);
+                    transform.position = new Vector2(right, transform.position.y);
                     break;
             }
         }

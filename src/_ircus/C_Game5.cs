@@ -126,11 +126,10 @@ namespace Сircus
 
                     if (Physics.Raycast(m_ray, out m_raycast, 100))
                     {
-                        if (m_raycast.collider.CompareTag("foto"))
+                        if (m_raycast.collider.CompareTag("foto") && m_cameraMove == false)
                         {
-                            // Started by name, so the name must match the method; a second click
-                            // during the photo starts another copy, since m_cameraMove is not
-                            // checked here.
+                            // Started by name, so the name must match the method; a click during
+                            // the photo is ignored.
                             StartCoroutine("f_MakeFoto");
                         }
                     }
