@@ -8,7 +8,7 @@ public class IncreaseSortingOrder : MonoBehaviour
         // The offset is shared by all instances, so each later one draws higher. For example, the
         // second instance adds 2000.
         renderOrderOffset += 1000;
-        Renderer[] r = (Renderer[]) GetComponentsInChildren<Renderer>();
+        Renderer[] r = GetComponentsInChildren<Renderer>();
         foreach (Renderer i in r)
         {
             i.sortingOrder += renderOrderOffset;

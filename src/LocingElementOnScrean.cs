@@ -24,7 +24,7 @@ public class LocingElementOnScrean : MonoBehaviour
         {
             // Screen point (0,0) is the bottom-left corner. With z 0 the world values match the
             // screen only for an orthographic camera.
-            return mainCamera.ScreenToWorldPoint(new Vector3(0, 0, 0)).x;
+            return mainCamera.ScreenToWorldPoint(Vector3.zero).x;
         }
     }
 
@@ -41,7 +41,7 @@ public class LocingElementOnScrean : MonoBehaviour
     {
         get
         {
-            return mainCamera.ScreenToWorldPoint(new Vector3(0, 0, 0)).y;
+            return mainCamera.ScreenToWorldPoint(Vector3.zero).y;
         }
     }
 

@@ -93,8 +93,7 @@ namespace Сircus
                         {
                             // Assumes every "buttonPers" collider carries a C_Pers with
                             // m_dressPers set, otherwise this throws.
-                            GameObject tmp_Pers = m_raycast.collider.GetComponent<C_Pers>().m_dressPers;
-                            tmp_Pers.SetActive(true);
+                            m_raycast.collider.GetComponent<C_Pers>().m_dressPers.SetActive(true);
                             C_Sound.instance.f_PlayAction2(18);
                             f_InitDress();
                         }
