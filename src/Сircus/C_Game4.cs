@@ -120,15 +120,15 @@ namespace Сircus
 		public void f_End()
 		{
 			// An empty ml_balls counts as all collected.
-			bool _allBaLLS = true;
+			bool _allBalls = true;
 			for (int i = 0; i < ml_balls.Count; i++) {
 				if (!ml_balls [i].activeSelf) {
-					_allBaLLS = false;
+					_allBalls = false;
 				}
 			}
 
 
-			if (_allBaLLS) {
+			if (_allBalls) {
 				StopCoroutine ("f_PullItem");
 				mc_slon.m_anim.SetBool ("isEnd", true);
 				f_Aplodis ();

@@ -220,12 +220,12 @@ namespace Сircus
         private IEnumerator f_MakeFoto()
         {
             m_cameraMove = true;
-            Animator m_animCamera = m_MainCamera2.GetComponent<Animator>();
+            Animator _animCamera = m_MainCamera2.GetComponent<Animator>();
             // The bool is switched off again after 0.1 s so that it works as a one-shot trigger
             // for the Animator.
-            m_animCamera.SetBool("zoom_foto", true);
+            _animCamera.SetBool("zoom_foto", true);
             yield return new WaitForSeconds(0.1f);
-            m_animCamera.SetBool("zoom_foto", false);
+            _animCamera.SetBool("zoom_foto", false);
             yield return new WaitForSeconds(1.5f);
             C_Sound.instance.f_PlayAction2(26);
 
